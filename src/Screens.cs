@@ -1,0 +1,17 @@
+using UnityEngine;
+
+/// <summary>
+/// Behaviour with no logic.
+/// </summary>
+public class Screens : MonoBehaviour 
+{
+	void Start () 
+	{
+		
+	}
+	
+	void Update () 
+	{
+		
+	}
+}
