@@ -30,7 +30,7 @@ public class GoogleplayTester : MonoBehaviour
 			
 			if (GUILayout.Button("Show LeaderBoard"))
 			{
-				RSGooglePlay.Instance.ShowAchievements();
+				RSGooglePlay.Instance.ShowAllLeaderBoard();
 			}
 			
 		}

@@ -42,7 +42,12 @@ public class MainMenuScreen : GuiScreen
 	
 	public void OnClickRanking()
 	{
+		if ( !RSGooglePlay.Instance.IsLoggedIn() )
+		{
+			RSGooglePlay.Instance.Login();
+		}
 		
+		RSGooglePlay.Instance.ShowAllLeaderBoard();
 	}
 	
 	private void UpdateMusicIcon()
