@@ -49,7 +49,8 @@ public static class Program
 				{
 					Console.WriteLine("No button \"" + rest + "\" on screen.");
 				}
-				Host.Frames(1);
+				// The second frame draws what the press changed.
+				Host.Frames(2);
 				break;
 			case "key":
 				Host.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), rest));
