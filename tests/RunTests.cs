@@ -109,6 +109,8 @@ public class RunTests
 		Assert.False(player.isAlive);
 		Assert.True(player.m_animator.GetBool(trigger));
 		Assert.True(player.m_animator.GetBool("isDead"));
+		// One death, however long the contact lasts.
+		Assert.Equal(1, Play.Count("Add Countdown"));
 		Assert.Equal("GameOverScreen", Play.Screen);
 		Assert.Empty(Host.Exceptions);
 	}
