@@ -117,7 +117,7 @@ public static class Scenes
 
 			Tile("Tile_Barrier", tile => Box(Make("Barrier", tile, 0, 20), 0.5f, new Vector3(4, 1, 0.5f)).gameObject.AddComponent<Barrier>());
 			Tile("Tile_Border", tile => Box(Make("Border", tile, 0, 20), 0.5f, new Vector3(4, 1, 0.5f), true).gameObject.AddComponent<BorderObstacle>());
-			Tile("Tile_Hole", tile => Box(Make("Hole", tile, 0, 20), -0.5f, new Vector3(4, 1.4f, 4), true).gameObject.AddComponent<HoleScript>());
+			Tile("Tile_Hole", tile => Box(Make("Hole", tile, 0, 20), -0.5f, new Vector3(4, 1.4f, 4), true).gameObject.AddComponent<HoleScript>(), 0, 18, 22, TileLength);
 			Tile("Tile_Honeycomb", tile =>
 			{
 				GameObject comb = Make("Honeycomb", tile, 0, 20);
@@ -137,15 +137,15 @@ public static class Scenes
 		});
 	}
 
-	// A track section: ground, the trigger that counts it passed, three eggs and one obstacle at
-	// z 20. The hole tile has a gap in its ground there.
-	static void Tile(string name, System.Action<Transform> addObstacle)
+	// A track section: ground (from and to pairs along z, whole by default), the trigger that
+	// counts it passed, three eggs and one obstacle at z 20.
+	static void Tile(string name, System.Action<Transform> addObstacle, params float[] ground)
 	{
 		GameObject tile = new GameObject(name);
 		TileScript script = tile.AddComponent<TileScript>();
 		script.hasCollectables = true;
 		script.hasObstacles = true;
-		float[] ground = name == "Tile_Hole" ? new float[] { 0, 18, 22, TileLength } : new float[] { 0, TileLength };
+		ground = ground.Length > 0 ? ground : new float[] { 0, TileLength };
 		for (int i = 0; i < ground.Length; i += 2)
 		{
 			GameObject part = Make("Ground", tile.transform, 0, (ground[i] + ground[i + 1]) / 2);

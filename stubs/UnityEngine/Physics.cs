@@ -141,10 +141,15 @@ namespace UnityEngine
 			{
 				done.Add(body);
 				BoxCollider mine = body.GetComponent<BoxCollider>();
-				foreach (BoxCollider other in mine == null ? new List<BoxCollider>() : colliders)
+				if (mine == null)
 				{
+					continue;
+				}
+				foreach (BoxCollider other in colliders)
+				{
+					// A box switched off by an earlier message of this step takes no further part.
 					Rigidbody otherBody = other.GetComponent<Rigidbody>();
-					if (other.gameObject == body.gameObject || (otherBody != null && done.Contains(otherBody)) || mine.m_destroyed || other.m_destroyed)
+					if (other.gameObject == body.gameObject || (otherBody != null && done.Contains(otherBody)) || !mine.gameObject.m_live || !other.gameObject.m_live)
 					{
 						continue;
 					}
