@@ -14,11 +14,6 @@ namespace UnityEngine
 			this.x = x;
 			this.y = y;
 		}
-
-		public override string ToString()
-		{
-			return string.Format("({0:0.0}, {1:0.0})", x, y);
-		}
 	}
 
 	public struct Vector3
@@ -73,7 +68,6 @@ namespace UnityEngine
 			return distance <= maxDistanceDelta || distance == 0 ? target : current + delta / distance * maxDistanceDelta;
 		}
 
-		public static implicit operator Vector3(Vector2 v) { return new Vector3(v.x, v.y, 0); }
 		public static implicit operator Vector2(Vector3 v) { return new Vector2(v.x, v.y); }
 
 		public override string ToString()

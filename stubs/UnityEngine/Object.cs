@@ -45,11 +45,6 @@ namespace UnityEngine
 			return base.GetHashCode();
 		}
 
-		public override string ToString()
-		{
-			return name;
-		}
-
 		public static void Destroy(Object obj)
 		{
 			GameObject go = obj as GameObject;
