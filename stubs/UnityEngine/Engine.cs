@@ -144,22 +144,39 @@ namespace UnityEngine
 			bool active = go.activeInHierarchy;
 			if (active != go.m_live)
 			{
-				go.m_live = active;
-				foreach (MonoBehaviour mb in go.GetComponents<MonoBehaviour>())
-				{
-					if (active)
-					{
-						Wake(mb);
-					}
-					else
-					{
-						Disable(mb);
-					}
-				}
+				SetLive(go, active);
 			}
 			foreach (Transform child in go.transform.m_children.ToArray())
 			{
 				Refresh(child.gameObject);
+			}
+		}
+
+		private static void SetLive(GameObject go, bool active)
+		{
+			go.m_live = active;
+			foreach (MonoBehaviour mb in go.GetComponents<MonoBehaviour>())
+			{
+				if (active)
+				{
+					Wake(mb);
+				}
+				else
+				{
+					Disable(mb);
+				}
+			}
+		}
+
+		// Sends a message to the enabled scripts of a live object.
+		internal static void SendAll(GameObject go, string message, object argument)
+		{
+			foreach (MonoBehaviour mb in go.GetComponents<MonoBehaviour>())
+			{
+				if (mb.m_enabledSent)
+				{
+					Send(mb, message, argument);
+				}
 			}
 		}
 
@@ -407,24 +424,14 @@ namespace UnityEngine
 				GameObject go = s_objects[i];
 				if (!go.m_live && !go.m_destroyed && go.activeInHierarchy)
 				{
-					go.m_live = true;
-					foreach (MonoBehaviour mb in go.GetComponents<MonoBehaviour>())
-					{
-						Wake(mb);
-					}
+					SetLive(go, true);
 				}
 			}
 			if (notify)
 			{
 				foreach (GameObject go in s_objects.ToArray())
 				{
-					foreach (MonoBehaviour mb in go.GetComponents<MonoBehaviour>())
-					{
-						if (mb.m_enabledSent && go.m_live)
-						{
-							Send(mb, "OnLevelWasLoaded", index);
-						}
-					}
+					SendAll(go, "OnLevelWasLoaded", index);
 				}
 			}
 		}

@@ -103,17 +103,6 @@ namespace UnityEngine
 			return live;
 		}
 
-		private static void SendAll(GameObject go, string message, object argument)
-		{
-			foreach (MonoBehaviour mb in go.GetComponents<MonoBehaviour>())
-			{
-				if (mb.m_enabledSent)
-				{
-					Engine.Send(mb, message, argument);
-				}
-			}
-		}
-
 		private static Collision Hit(GameObject other, Vector3 point)
 		{
 			Collision collision = new Collision();
@@ -160,8 +149,8 @@ namespace UnityEngine
 			{
 				if (!touching.Contains(pair) && !pair.Key.isTrigger && !pair.Value.isTrigger && pair.Key != null && pair.Value != null)
 				{
-					SendAll(pair.Key.gameObject, "OnCollisionExit", Hit(pair.Value.gameObject, pair.Key.transform.position));
-					SendAll(pair.Value.gameObject, "OnCollisionExit", Hit(pair.Key.gameObject, pair.Key.transform.position));
+					Engine.SendAll(pair.Key.gameObject, "OnCollisionExit", Hit(pair.Value.gameObject, pair.Key.transform.position));
+					Engine.SendAll(pair.Value.gameObject, "OnCollisionExit", Hit(pair.Key.gameObject, pair.Key.transform.position));
 				}
 			}
 			s_pairs = touching;
@@ -192,8 +181,8 @@ namespace UnityEngine
 			{
 				if (entered)
 				{
-					SendAll(body.gameObject, "OnTriggerEnter", other);
-					SendAll(other.gameObject, "OnTriggerEnter", mine);
+					Engine.SendAll(body.gameObject, "OnTriggerEnter", other);
+					Engine.SendAll(other.gameObject, "OnTriggerEnter", mine);
 				}
 				return;
 			}
@@ -215,8 +204,8 @@ namespace UnityEngine
 			}
 			point[axis] = below ? bMin[axis] : bMax[axis];
 			string message = entered ? "OnCollisionEnter" : "OnCollisionStay";
-			SendAll(body.gameObject, message, Hit(other.gameObject, point));
-			SendAll(other.gameObject, message, Hit(body.gameObject, point));
+			Engine.SendAll(body.gameObject, message, Hit(other.gameObject, point));
+			Engine.SendAll(other.gameObject, message, Hit(body.gameObject, point));
 		}
 
 		public static bool Raycast(Vector3 origin, Vector3 direction, float distance)
