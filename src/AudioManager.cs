@@ -137,8 +137,8 @@ public class AudioManager : MonoBehaviour
 	public void MuteMusic(bool p_isMute)
 	{
 		m_musicIsMute = p_isMute;
-		PlayerPrefs.SetFloat("LastMusicVolume", GlobalMusicVolume);
 		GlobalMusicVolume = p_isMute ? 0 : 1;
+		PlayerPrefs.SetFloat("LastMusicVolume", GlobalMusicVolume);
 		PlayerPrefs.SetInt("MusicMute", p_isMute ? 1 : 0);			
 	}
 	

@@ -38,9 +38,8 @@ public class LogManager : MonoBehaviour
 			m_logList = new List<string>();
 		}
 		
-		// The check runs before adding, so the list holds up to m_maxMessages + 1 entries: four
-		// when the limit is 3.
-		if ( m_logList.Count > m_maxMessages )
+		// The check runs before adding, so the list holds up to m_maxMessages entries.
+		if ( m_logList.Count >= m_maxMessages )
 		{
 			m_logList.RemoveAt( 0 );
 		}

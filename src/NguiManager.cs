@@ -122,9 +122,9 @@ public class NguiManager : MonoBehaviour
         //Desabilita a tela atual
         if ( atuaScreen != null ) { atuaScreen.gameObject.SetActive( false ); }
         
-        // The first call has no previous screen, so nothing is pushed; later calls need a non-null
-        // current screen here.
-        if ( firstTime == false )
+        // The first call, and a call after a name that was not found, have no previous screen, so
+        // nothing is pushed. A screen destroyed with the last scene still counts: its id is kept.
+        if ( firstTime == false && (object)atuaScreen != null )
 		{	//Guarda o estado da ultima tela
 			GuiTrack t;
 			t.sceneName = lastLevel;
@@ -188,12 +188,18 @@ public class NguiManager : MonoBehaviour
         
         Debug.Log( track.sceneName + "     " + track.screenName );
         
-        // Within the same scene the entry is popped but no screen is changed.
+        // Within the same scene the stored screen is shown at once, without a new history entry.
         if ( track.sceneName != Application.loadedLevelName )
         {
             // Tells SetupScreens in the next scene to skip its initial screen.
             goBack = true;
             Application.LoadLevel( track.sceneName );
+        }
+        else
+        {
+            if ( atuaScreen != null ) { atuaScreen.gameObject.SetActive( false ); }
+            atuaScreen = FindScreen( track.screenName );
+            atuaScreen.gameObject.SetActive( true );
         }
     }
 	

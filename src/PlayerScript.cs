@@ -56,8 +56,6 @@ public class PlayerScript : BaseMonoBehaviour
 	void Start () 
 	{
 
-		// Snapshot is taken before m_originalGravity is assigned, so playerOriginals.gravity is
-		// recorded as the field's default rather than m_gravity.
 		LoadOriginals();
 		
 		
@@ -88,7 +86,7 @@ public class PlayerScript : BaseMonoBehaviour
 		playerOriginals.dashSpeed = m_dashSpeed;
 		playerOriginals.dashResistenceSpeed = m_dashResistenceSpeed;
 		playerOriginals.jumpForce = m_jumpForce;
-		playerOriginals.gravity = m_originalGravity;
+		playerOriginals.gravity = m_gravity;
 		playerOriginals.maxVelocityChange = m_maxVelocityChange;
 	}
 	
@@ -324,7 +322,7 @@ public class PlayerScript : BaseMonoBehaviour
 		canDash = false;
 		
 		// Calculate how fast we should be moving
-		Vector3 targetVelocity = GetTransform().forward;
+		Vector3 targetVelocity = Vector3.forward;
 		targetVelocity = GetTransform().TransformDirection(targetVelocity);
 		targetVelocity *= m_curDashSpeed;
 		
@@ -353,7 +351,7 @@ public class PlayerScript : BaseMonoBehaviour
 	{
 		
 		// Calculate how fast we should be moving
-		Vector3 targetVelocity = GetTransform().forward;
+		Vector3 targetVelocity = Vector3.forward;
 		targetVelocity = GetTransform().TransformDirection(targetVelocity);
 		targetVelocity *= m_forwardSpeed;
 		

@@ -99,9 +99,8 @@ public class RSChartboost : MonoBehaviour {
 		else
 		{
 			DEBUG.LogError("Intersitial " + sLocation + " not cached.");
-			// A missed show triggers caching of "Default" regardless of the location asked for, so
-			// other locations are not recached here.
-			CacheInterstitials();
+			// A missed show caches the location asked for, so a later show can find it.
+			CacheInterstitials(sLocation);
 
 		}
 	}

@@ -8,10 +8,9 @@ public class TouchEvents : MonoBehaviour
 {
 	private List<ITouchEvents> 		m_touchEventReceivers;
 	
-	private void Awake()
+	private void OnEnable()
 	{
-		// Subscribes only in Awake while OnDisable unsubscribes, so after a disable and re-enable
-		// no gestures arrive until AddTouches is called again.
+		// Subscribes on each enable, as OnDisable unsubscribes.
 		AddTouches();
 	}
 	

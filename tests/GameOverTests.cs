@@ -44,7 +44,7 @@ public class GameOverTests
 	}
 
 	[Fact]
-	public void PauseFreezesTheRunUntilResumedAndRestartBeginsAgain()
+	public void PauseFreezesTheRunUntilResumedOrBackAndRestartBeginsAgain()
 	{
 		Play.Start("GameScene");
 		Play.Run("wait 0.5");
@@ -59,6 +59,11 @@ public class GameOverTests
 		Play.Run("wait 0.5");
 		Assert.Equal(1f, Time.timeScale);
 		Assert.True(Play.Player.transform.position.z > z + 3);
+
+		Play.Run("click OnClickPause");
+		Play.Run("key Escape");
+		Assert.Equal("Ingame", Play.Screen);
+		Assert.Equal(1f, Time.timeScale);
 
 		Play.Run("click OnClickPause");
 		Play.Run("click OnClickRestart");

@@ -57,11 +57,17 @@ public class MenuTests
 		Play.Run("click OnClickPlay");
 		Play.Run("frames 1");
 		Assert.True(AudioManager.Instance.MusicIsMute);
+		Assert.Equal(0f, AudioManager.Instance.GlobalMusicVolume);
 		Assert.Equal(new[] { "musicMuteIcon", "soundFxMuteIcon" }, Shown());
 
 		Play.Run("click OnClickSoundFx");
 		Assert.Equal(1f, AudioListener.volume);
 		Assert.Equal(new[] { "musicMuteIcon", "soundFxIcon" }, Shown());
+
+		Play.Run("click OnClickMusic");
+		Play.Run("key Escape");
+		Assert.False(AudioManager.Instance.MusicIsMute);
+		Assert.Equal(1f, AudioManager.Instance.GlobalMusicVolume);
 	}
 
 	static string[] Shown()

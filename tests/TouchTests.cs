@@ -30,6 +30,8 @@ public class TouchTests
 		TouchEvents touches = Play.Find<TouchEvents>();
 		touches.RegisterInputReceiver(receiver);
 		touches.RegisterInputReceiver(receiver);
+		touches.gameObject.SetActive(false);
+		touches.gameObject.SetActive(true);
 
 		Play.Run("touch 100 100");
 		Assert.Equal(new[] { "TouchStart", "SimpleTap" }, receiver.m_calls);
@@ -50,7 +52,7 @@ public class TouchTests
 		Play.Run("drag 100 100 300 300");
 		Assert.Equal(new[] { "TouchStart", "SwipeStart", "Swipe" }, receiver.m_calls.GetRange(0, 3));
 		Play.Run("frames 1");
-		Assert.Equal(new[] { "|On Swipe|", "|On Swipe|", "|On Swipe|", "|On Swipe End|" }, Logged());
+		Assert.Equal(new[] { "|On Swipe|", "|On Swipe|", "|On Swipe End|" }, Logged());
 	}
 
 	// The on-screen log's boxes, beside the debug screen's buttons.
