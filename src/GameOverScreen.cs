@@ -43,7 +43,7 @@ public class GameOverScreen : GuiScreen
 		if ( RSGooglePlay.Instance.IsLoggedIn() )
 		{
 			Debug.Log( "Report Score: " + score );
-			RSGooglePlay.Instance.ReportScoreToLeaderBoard( score, "YOUR_LEADERBOARD_ID" );
+			RSGooglePlay.Instance.ReportScoreToLeaderBoard( score, GooglePlayConsts.LB_ID_HIGHSCORE );
 		}
 		
 		StartCoroutine( SetScoreCoroutine() );
