@@ -82,7 +82,7 @@ public static class Program
 
 	static GuiScreen ShownScreen()
 	{
-		return NguiManager.Instance == null ? null : NguiManager.Instance.AtuaScreen;
+		return NguiManager.Instance == null ? null : NguiManager.Instance.AtualScreen;
 	}
 
 	// NGUI's buttons send their method to the shown popup, else to the shown screen.

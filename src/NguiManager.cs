@@ -21,7 +21,7 @@ public class NguiManager : MonoBehaviour
 	private List<GuiScreen>		    m_screens;
 	private List<GuiPopup>		    m_popups;
 	
-	protected GuiScreen             atuaScreen;	    //Tela Atual
+	protected GuiScreen             atualScreen;	    //Tela Atual
 	private Stack<GuiTrack>         lastScreensStack;//Guarda os nomes das ultimas telas Visitadas
 	private GuiPopup                atualPopup;     //Popup Atual
 	
@@ -32,9 +32,9 @@ public class NguiManager : MonoBehaviour
 	private static GameObject       nguiManagerPrefab;
 	
 	#region Getters
-	public GuiScreen AtuaScreen
+	public GuiScreen AtualScreen
 	{
-		get { return atuaScreen; }
+		get { return atualScreen; }
 	}
 	#endregion
 	
@@ -120,36 +120,36 @@ public class NguiManager : MonoBehaviour
     public GuiScreen ChangeScreenTo( string p_screenName )
     {
         //Desabilita a tela atual
-        if ( atuaScreen != null ) { atuaScreen.gameObject.SetActive( false ); }
+        if ( atualScreen != null ) { atualScreen.gameObject.SetActive( false ); }
         
         // The first call, and a call after a name that was not found, have no previous screen, so
         // nothing is pushed. A screen destroyed with the last scene still counts: its id is kept.
-        if ( firstTime == false && (object)atuaScreen != null )
+        if ( firstTime == false && (object)atualScreen != null )
 		{	//Guarda o estado da ultima tela
 			GuiTrack t;
 			t.sceneName = lastLevel;
-			t.screenName = atuaScreen.ScreenId;
+			t.screenName = atualScreen.ScreenId;
 			lastScreensStack.Push( t );
 		}
         
         firstTime = false;
         
-        atuaScreen = FindScreen( p_screenName );	//Procura a proxima tela
+        atualScreen = FindScreen( p_screenName );	//Procura a proxima tela
 		
 		// Recorded after the push, so each pushed entry holds the scene the previous screen lived
 		// in.
 		lastLevel = Application.loadedLevelName;
         
         // On an unknown name the old screen stays hidden and no screen is active.
-        if ( atuaScreen == null )				//Caso a tela nao seja encontrada
+        if ( atualScreen == null )				//Caso a tela nao seja encontrada
         {
             Debug.LogError( "Tela \"" + p_screenName + "\" nao encontrada." );
             return null;
         }
         
-        atuaScreen.gameObject.SetActive( true );	//Ativa a tela
+        atualScreen.gameObject.SetActive( true );	//Ativa a tela
         
-        return atuaScreen;
+        return atualScreen;
     }
     
     //Procura uma tela e a retorna
@@ -197,9 +197,9 @@ public class NguiManager : MonoBehaviour
         }
         else
         {
-            if ( atuaScreen != null ) { atuaScreen.gameObject.SetActive( false ); }
-            atuaScreen = FindScreen( track.screenName );
-            atuaScreen.gameObject.SetActive( true );
+            if ( atualScreen != null ) { atualScreen.gameObject.SetActive( false ); }
+            atualScreen = FindScreen( track.screenName );
+            atualScreen.gameObject.SetActive( true );
         }
     }
 	
@@ -215,10 +215,10 @@ public class NguiManager : MonoBehaviour
 		{
 			// Needs the current screen to exist; a missing target name makes the following line
 			// fail.
-			if ( track.screenName != atuaScreen.ScreenId )
+			if ( track.screenName != atualScreen.ScreenId )
 			{
-                atuaScreen = FindScreen( track.screenName );
-				atuaScreen.gameObject.SetActive( true );
+                atualScreen = FindScreen( track.screenName );
+				atualScreen.gameObject.SetActive( true );
 			}
 			
 			goBack = false;

@@ -18,7 +18,7 @@ public class MenuTests
 		Play.Run("key Escape");
 		Assert.Equal("testeGUI", Application.loadedLevelName);
 		Assert.Equal("MainMenu", Play.Screen);
-		Assert.True(NguiManager.Instance.AtuaScreen.gameObject.activeInHierarchy);
+		Assert.True(NguiManager.Instance.AtualScreen.gameObject.activeInHierarchy);
 		Assert.Empty(Host.Exceptions);
 	}
 

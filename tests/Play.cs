@@ -54,7 +54,7 @@ static class Play
 
 	public static string Screen
 	{
-		get { return NguiManager.Instance.AtuaScreen.ScreenId; }
+		get { return NguiManager.Instance.AtualScreen.ScreenId; }
 	}
 
 	// Spawns a tile from its pool so that its obstacle stands the given distance ahead of the player.
