@@ -485,9 +485,9 @@ public class PlayerScript : BaseMonoBehaviour
 	public void OnTouchStart(Gesture pGesture)
 	{
 		float fHalfScreen = Screen.width/2f;
-		float  fHalfScreenHeight = Screen.height * .85f;
+		float  fTouchHeightLimit = Screen.height * .85f;
 		// Touches in the top 15% of the screen are ignored so they do not trigger jump or dash.
-		if(pGesture.position.y > fHalfScreenHeight) return;
+		if(pGesture.position.y > fTouchHeightLimit) return;
 
 		if(pGesture.position.x <= fHalfScreen)
 		{
